@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace IxraTia
+{
+	public class CustomImageCell : ImageCell
+	{	
+		public CustomImageCell() : base()
+		{
+			TextColor = Color.White;
+		}
+	}
+}
