@@ -10,7 +10,7 @@ namespace IxraTia
 		{
 			Padding = new Thickness (30, 0, 30, 5);
 			VerticalOptions = LayoutOptions.Start;
-			datePicker = new DatePicker ();
+			datePicker = new MyDatePicker ();
 			datePicker.HeightRequest = 40;
 			this.Children.Add (datePicker);
 		}

@@ -7,9 +7,12 @@ namespace IxraTia
 
 
      public static string mode = "Prod";
+        // set by the host or a test to point at this machine's broker replacement, e.g. "http://127.0.0.1:5080/"
+        public static string brokerUrl = null;
 
         public static RestSharp.RestClient GetRestClient()
         {
+            if (brokerUrl != null) { return new RestSharp.RestClient(brokerUrl); }
             if (mode.Equals("Recette") || mode.Equals("Demo"))
             {
                 return new RestSharp.RestClient("https://api-rct.broker.example");
@@ -22,6 +25,7 @@ namespace IxraTia
 
         public static string GetEverMapsClient()
         {
+            if (brokerUrl != null) { return brokerUrl + "reparateurs/?webview=1"; }
             if (mode.Equals("Recette"))
             {
                 return "http://qlf-reparateurs.broker.example/?webview=1";
@@ -107,6 +111,48 @@ namespace IxraTia
         [RestSharp.Deserializers.DeserializeAs(Name = "Statut")]
         public StatutModel statut { get; set; }
     }
+    public class VehiculeModel
+    {
+        public InfoVehiculeModel getInfoVehiculeMobileResponse { get; set; }
+        public int error_code { get; set; }
+    }
+
+    public class InfoVehiculeModel
+    {
+        public int IdVehicule { get; set; }
+        public int code { get; set; }
+        public string commentaire { get; set; }
+        public int designationVehiculeTypeCode { get; set; }
+        public string IdOrganisation { get; set; }
+        public string idContrats { get; set; }
+
+        [RestSharp.Deserializers.DeserializeAs(Name = "Statut")]
+        public StatutModel statut { get; set; }
+    }
+
+    public class StatutModel
+    {
+        public bool IsOK { get; set; }
+    }
+
+    public class PjModel
+    {
+        public string result { get; set; }
+        public string message { get; set; }
+        public int error_code { get; set; }
+    }
+
+    public class Choc
+    {
+        public string CodeLocalisationChoc { get; set; }
+        public string CodeImpact { get; set; }
+    }
+
+    public class ListeChocs
+    {
+        public System.Collections.Generic.List<Choc> Choc { get; set; }
+    }
+
     public class DesignationVehiculeTypeModel
     {
         public int code { get; set; }

@@ -11,6 +11,9 @@ using Android.Graphics;
 
 using Android;
 using Xamarin.Forms;
+using IxraTia.Droid;
+
+[assembly: Dependency(typeof(GetMyLocation_Droid))]
 
 namespace IxraTia.Droid
 {

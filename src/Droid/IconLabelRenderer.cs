@@ -4,6 +4,10 @@ using Android.Graphics;
 using Android.Views;
 using Xamarin.Forms.Platform.Android;
 using Android.Widget;
+using IxraTia;
+using IxraTia.Droid;
+
+[assembly: ExportRenderer(typeof(IconeLabel), typeof(IconLabelRenderer))]
 
 namespace IxraTia.Droid
 {

@@ -3,6 +3,9 @@ using System.IO;
 using Android.Graphics;
 using Android;
 using Xamarin.Forms;
+using IxraTia.Droid;
+
+[assembly: Dependency(typeof(ImageServiceDroid))]
 
 namespace IxraTia.Droid
 {

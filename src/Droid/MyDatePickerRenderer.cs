@@ -8,6 +8,10 @@ using Android.Widget;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using IxraTia;
+using IxraTia.Droid;
+
+[assembly: ExportRenderer(typeof(MyDatePicker), typeof(MyDatePickerRenderer))]
 
 namespace IxraTia.Droid {
 	class MyDatePickerRenderer : DatePickerRenderer

@@ -7,6 +7,10 @@ using Xamarin.Forms.Platform.Android;
 using Android.Views;
 using Android.OS;
 using Android.App;
+using IxraTia;
+using IxraTia.Droid;
+
+[assembly: ExportRenderer(typeof(MyEditor), typeof(MyEditorRenderer))]
 
 namespace IxraTia.Droid
 {

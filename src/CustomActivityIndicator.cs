@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+
+namespace IxraTia
+{
+	public class CustomActivityIndicator : ActivityIndicator
+	{
+		public CustomActivityIndicator ()
+		{
+			Color = AppConstants.FuchiaColor;
+			IsVisible = false;
+		}
+	}
+}

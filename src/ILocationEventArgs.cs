@@ -1,0 +1,8 @@
+namespace IxraTia
+{
+	public interface ILocationEventArgs
+	{
+		double lat { get; }
+		double lng { get; }
+	}
+}

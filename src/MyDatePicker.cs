@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace IxraTia
+{
+	public class MyDatePicker : DatePicker
+	{
+	}
+}

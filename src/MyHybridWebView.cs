@@ -1,0 +1,8 @@
+using XLabs.Forms.Controls;
+
+namespace IxraTia
+{
+	public class MyHybridWebView : HybridWebView
+	{
+	}
+}
