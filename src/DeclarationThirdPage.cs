@@ -310,7 +310,7 @@ namespace IxraTia
 			{
 				if (Settings.CodeTypeVehiculeSettings == "4")
 				{
-					vehicules.Find(i => i.Code == "2").Code = "4";
+					vehicules.Find(i => i.Label == "Camion").Code = "4";
 				}
 
 				typePicker.picker.SelectedIndex = vehicules.IndexOf(
