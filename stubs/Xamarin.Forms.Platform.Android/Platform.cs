@@ -1,6 +1,7 @@
 // Stand-in for Xamarin.Forms.Platform.Android (the renderer): Forms.Init, FormsAppCompatActivity and the renderers' base classes.
 // When a page is shown, each element whose type or nearest base type has an [assembly: ExportRenderer] gets that renderer,
-// which is given its element (OnElementChanged runs); then each HybridWebView of the page raises LoadFinished, once.
+// which is given its element (OnElementChanged runs) and, for the label, editor and date picker renderers, its native
+// view; then each HybridWebView of the page raises LoadFinished, once.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -126,12 +127,20 @@ namespace Xamarin.Forms.Platform.Android
 				old.PropertyChanged -= OnElementPropertyChanged;
 			Element = (TView)element;
 			Element.PropertyChanged += OnElementPropertyChanged;
+			if (Control == null)
+				Control = CreateNativeControl();
 			OnElementChanged(new ElementChangedEventArgs<TView>(old, Element));
 		}
 
 		protected void SetNativeControl(TNativeView control)
 		{
 			Control = control;
+		}
+
+		// The native view of the three base renderers; a renderer that makes its own sets it in OnElementChanged.
+		protected virtual TNativeView CreateNativeControl()
+		{
+			return null;
 		}
 
 		protected virtual void OnElementChanged(ElementChangedEventArgs<TView> e)
@@ -145,34 +154,25 @@ namespace Xamarin.Forms.Platform.Android
 
 	public class LabelRenderer : ViewRenderer<Label, TextView>
 	{
-		protected override void OnElementChanged(ElementChangedEventArgs<Label> e)
+		protected override TextView CreateNativeControl()
 		{
-			if (Control == null)
-				SetNativeControl(new TextView(Context));
-			Control.Text = e.NewElement.Text;
-			base.OnElementChanged(e);
+			return new TextView(Context);
 		}
 	}
 
 	public class EditorRenderer : ViewRenderer<Editor, EditText>
 	{
-		protected override void OnElementChanged(ElementChangedEventArgs<Editor> e)
+		protected override EditText CreateNativeControl()
 		{
-			if (Control == null)
-				SetNativeControl(new EditText(Context));
-			Control.Text = e.NewElement.Text;
-			base.OnElementChanged(e);
+			return new EditText(Context);
 		}
 	}
 
 	public class DatePickerRenderer : ViewRenderer<DatePicker, EditText>
 	{
-		protected override void OnElementChanged(ElementChangedEventArgs<DatePicker> e)
+		protected override EditText CreateNativeControl()
 		{
-			if (Control == null)
-				SetNativeControl(new EditText(Context));
-			Control.Text = e.NewElement.Date.ToString("dd/MM/yyyy");
-			base.OnElementChanged(e);
+			return new EditText(Context);
 		}
 	}
 
