@@ -34,12 +34,7 @@ namespace XLabs.Forms.Controls
 
 		public void CallJsFunction(string functionName, params object[] parameters)
 		{
-			InjectJavaScript(functionName + "(" + string.Join(",", parameters.Select(p => jsonSerializer.Serialize(p))) + ");");
-		}
-
-		public void InjectJavaScript(string script)
-		{
-			Scripts.Add(script);
+			Scripts.Add(functionName + "(" + string.Join(",", parameters.Select(p => jsonSerializer.Serialize(p))) + ");");
 		}
 
 		public void MessageReceived(string message)

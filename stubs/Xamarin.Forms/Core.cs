@@ -142,7 +142,6 @@ namespace Xamarin.Forms
 	public class VisualElement : Element
 	{
 		public bool IsVisible { get { return Get(true); } set { Set(value, defaultValue: true); } }
-		public bool IsEnabled { get { return Get(true); } set { Set(value, defaultValue: true); } }
 		public Color BackgroundColor { get { return Get(Color.Default); } set { Set(value, defaultValue: Color.Default); } }
 		public double HeightRequest { get { return Get(-1d); } set { Set(value, defaultValue: -1d); } }
 		public double WidthRequest { get { return Get(-1d); } set { Set(value, defaultValue: -1d); } }
@@ -180,13 +179,6 @@ namespace Xamarin.Forms
 		public static Color FromRgb(int r, int g, int b)
 		{
 			return new Color(r / 255d, g / 255d, b / 255d);
-		}
-
-		public static Color FromHex(string hex)
-		{
-			hex = hex.TrimStart('#');
-			var argb = Convert.ToUInt32(hex.Length == 6 ? "FF" + hex : hex, 16);
-			return new Color((argb >> 16 & 255) / 255d, (argb >> 8 & 255) / 255d, (argb & 255) / 255d, (argb >> 24) / 255d);
 		}
 
 		public static readonly Color Default = new Color(-1, -1, -1, -1);
@@ -257,10 +249,10 @@ namespace Xamarin.Forms
 	public enum StackOrientation { Vertical, Horizontal }
 	public enum Aspect { AspectFit, AspectFill, Fill }
 	public enum TargetPlatform { Other, iOS, Android, WinPhone, Windows }
-	public enum DependencyFetchTarget { GlobalInstance, NewInstance }
+	public enum DependencyFetchTarget { GlobalInstance }
 
 	public class Keyboard
 	{
-		public static readonly Keyboard Default = new Keyboard(), Telephone = new Keyboard();
+		public static readonly Keyboard Telephone = new Keyboard();
 	}
 }

@@ -35,15 +35,10 @@ namespace Xamarin.Forms
 			}
 		}
 
-		protected virtual void OnStart()
-		{
-		}
-
 		// What the platform does when the activity loads the application.
 		internal void SendStart()
 		{
 			loaded = true;
-			OnStart();
 			mainPage.SendAppearing();
 		}
 	}
@@ -68,7 +63,6 @@ namespace Xamarin.Forms
 
 	public interface INavigation
 	{
-		IReadOnlyList<Page> NavigationStack { get; }
 		Task PushAsync(Page page);
 		Task<Page> PopAsync();
 	}
@@ -80,7 +74,7 @@ namespace Xamarin.Forms
 		// Tells the platform that a page is now shown.
 		internal static event Action<Page> Shown;
 
-		public bool IsShown { get; private set; }
+		internal bool IsShown { get; private set; }
 		public string Title { get { return Get<string>(); } set { Set(value); } }
 		public FileImageSource Icon { get; set; }
 		public Thickness Padding { get; set; }
@@ -175,7 +169,6 @@ namespace Xamarin.Forms
 			stack.Add((Page)Adopt(root));
 		}
 
-		public IReadOnlyList<Page> NavigationStack { get { return stack.ToList(); } }
 		public Page CurrentPage { get { return stack.Last(); } }
 
 		public override IEnumerable<Element> LogicalChildren

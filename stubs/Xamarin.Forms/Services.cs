@@ -41,8 +41,6 @@ namespace Xamarin.Forms
 				.Select(d => d.Implementor).FirstOrDefault(t => typeof(T).IsAssignableFrom(t));
 			if (implementor == null)
 				return null;
-			if (fetchTarget == DependencyFetchTarget.NewInstance)
-				return (T)Activator.CreateInstance(implementor);
 			lock (globalInstances)
 			{
 				object instance;

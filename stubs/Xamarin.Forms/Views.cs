@@ -62,14 +62,6 @@ namespace Xamarin.Forms
 
 	public class TextChangedEventArgs : EventArgs
 	{
-		public TextChangedEventArgs(string oldTextValue, string newTextValue)
-		{
-			OldTextValue = oldTextValue;
-			NewTextValue = newTextValue;
-		}
-
-		public string OldTextValue { get; private set; }
-		public string NewTextValue { get; private set; }
 	}
 
 	public class InputView : View
@@ -81,9 +73,8 @@ namespace Xamarin.Forms
 			get { return Get<string>(); }
 			set
 			{
-				var old = Text;
 				if (Set(value))
-					TextChanged?.Invoke(this, new TextChangedEventArgs(old, value));
+					TextChanged?.Invoke(this, new TextChangedEventArgs());
 			}
 		}
 
@@ -166,18 +157,16 @@ namespace Xamarin.Forms
 
 	public class DatePicker : View
 	{
-		public DateTime MinimumDate { get { return Get(new DateTime(1900, 1, 1)); } set { Set(value, defaultValue: new DateTime(1900, 1, 1)); Date = Date; } }
 		public DateTime MaximumDate { get { return Get(new DateTime(2100, 12, 31)); } set { Set(value, defaultValue: new DateTime(2100, 12, 31)); Date = Date; } }
 		public Color TextColor { get { return Get(Color.Default); } set { Set(value, defaultValue: Color.Default); } }
 
-		// As Xamarin.Forms does, the date is kept between MinimumDate and MaximumDate.
+		// As Xamarin.Forms does, the date is kept within MaximumDate.
 		public DateTime Date
 		{
 			get { return Get(DateTime.Today); }
 			set
 			{
-				var date = value.Date < MinimumDate ? MinimumDate : value.Date > MaximumDate ? MaximumDate : value;
-				Set(date.Date, defaultValue: DateTime.Today);
+				Set(value.Date > MaximumDate ? MaximumDate.Date : value.Date, defaultValue: DateTime.Today);
 			}
 		}
 	}
