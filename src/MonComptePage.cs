@@ -27,46 +27,10 @@ namespace IxraTia
 			immatForm.entry.Text = Settings.ImmatriculationSettings;
 		}
 
-		protected async void OnValidateMonCompteButtonClicked (object sender, EventArgs e)
+		// The same checks and web service call as the first connection, which then opens the menu with the home page.
+		protected void OnValidateMonCompteButtonClicked (object sender, EventArgs e)
 		{
-			var errorMessagesValidateForm = validateForm ();
-			if (errorMessagesValidateForm != null)
-			{
-				Helpers.showFormKoAlert (this, errorMessagesValidateForm);
-				return;
-			}
-			if (Helpers.isEmpty (emailForm.entry.Text) && !await DisplayAlert (Strings.prem_popup_no_email_titre, Strings.prem_popup_no_email_contenu, Strings.ok, Strings.annuler))
-			{
-				return;
-			}
-			isLoading ();
-			var vehicule = await Services.GetAsyncVehicule (Settings.TypePoliceAssuranceSettings, Settings.ImmatriculationSettings, Settings.NumPoliceAssuranceSettings);
-			isNotLoadingAnymore ();
-			if (vehicule == null)
-			{
-				showKoConnectionWebServiceAlert ();
-				return;
-			}
-			if (vehicule.error_code == 403)
-			{
-				showKoLoginWebServiceAlert ();
-				return;
-			}
-			if (vehicule.getInfoVehiculeMobileResponse != null)
-			{
-				if (vehicule.getInfoVehiculeMobileResponse.idContrats == null)
-				{
-					showKoImmatWebServiceAlert ();
-					return;
-				}
-				if (!vehicule.getInfoVehiculeMobileResponse.statut.IsOK)
-				{
-					showKoWebServiceAlert ();
-					return;
-				}
-				saveResponseWSVehicule (vehicule);
-			}
-			Application.Current.MainPage = new RootPage ();
+			OnValidateButtonClicked (sender, e);
 		}
 	}
 }
