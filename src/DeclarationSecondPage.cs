@@ -246,6 +246,7 @@ namespace IxraTia
 			if (!tiersSwitcherValue)
 			{
 				blessesTiersSwitcherValue = false;
+				blessesTiersSwitcher.IsToggled = false;
 				Settings.IsTiersBlesseSettings = false;
 			}
 		}
@@ -392,18 +393,21 @@ namespace IxraTia
 		private void startGeolocation()
 		{
 			locationObtained = false;
-			loc = DependencyService.Get<IMyLocation>();
-
-			loc.locationObtained += (object sender, ILocationEventArgs e) =>
+			if (loc == null)
 			{
-				if (!locationObtained)
+				loc = DependencyService.Get<IMyLocation>();
+
+				loc.locationObtained += (object sender, ILocationEventArgs e) =>
 				{
-					locationObtained = true;
-					Position position = new Position(e.lat, e.lng);
-					GetAddressesForPosition(position);
-					localisationIcone.TextColor = AppConstants.GreyColor;
-				}
-			};
+					if (!locationObtained)
+					{
+						locationObtained = true;
+						Position position = new Position(e.lat, e.lng);
+						GetAddressesForPosition(position);
+						localisationIcone.TextColor = AppConstants.GreyColor;
+					}
+				};
+			}
 
 			loc.ObtainMyLocation();
 			localisationIcone.TextColor = AppConstants.FuchiaColor;

@@ -594,7 +594,7 @@ namespace IxraTia
 
 		public static string StoreImage(string imgS)
 		{
-			#if __ANDROID__
+			#if __IOS__
 			string uniqueString = DateTime.Now.Ticks + ".jpg";
 
 

@@ -16,6 +16,24 @@ namespace IxraTia
 			Device.BeginInvokeOnMainThread (loc.ObtainMyLocation);
 		}
 
+		// the map gets positions only while it is shown
+		protected override void OnAppearing ()
+		{
+			base.OnAppearing ();
+			if (loc != null) {
+				startGeolocation ();
+			}
+		}
+
+		protected override void OnDisappearing ()
+		{
+			base.OnDisappearing ();
+			if (loc != null) {
+				loc.locationObtained -= sendLocation;
+				loc.StopObtainMyLocation ();
+			}
+		}
+
 		void sendLocation (object sender, ILocationEventArgs e)
 		{
 			webView.CallJsFunction ("setGeoloc", e.lat, e.lng);

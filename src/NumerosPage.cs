@@ -11,8 +11,9 @@ namespace IxraTia
             Title = Strings.num_title;
 
             NumerosList = new NumeroListView();
-            NumerosList.ItemSelected += (sender, e) => {
-                Call(e.SelectedItem as NumeroItem);
+            NumerosList.ItemTapped += (sender, e) => {
+                Call(e.Item as NumeroItem);
+                NumerosList.SelectedItem = null;
             };
             NumerosList.Footer = new Label();
             var content = new StackLayout 

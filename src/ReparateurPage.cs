@@ -34,6 +34,7 @@ namespace IxraTia
         protected override void OnDisappearing ()
         {
             base.OnDisappearing ();
+            webView.LoadFinished -= LoadFinished;
             if (loc != null) {
                 loc.StopObtainMyLocation ();
                 loc = null;

@@ -28,11 +28,11 @@ namespace IxraTia
             if (brokerUrl != null) { return brokerUrl + "reparateurs/?webview=1"; }
             if (mode.Equals("Recette"))
             {
-                return "http://qlf-reparateurs.broker.example/?webview=1";
+                return "https://qlf-reparateurs.broker.example/?webview=1";
             }
             else
             {
-                return "http://reparateurs.broker.example/?webview=1";
+                return "https://reparateurs.broker.example/?webview=1";
             }
         }
 

@@ -25,7 +25,7 @@ namespace IxraTia.Droid
 
 					if (image != null) {
 
-						Size sourceSize = new Size (image.GetBitmapInfo ().Height, image.GetBitmapInfo ().Width);
+						Size sourceSize = new Size (image.GetBitmapInfo ().Width, image.GetBitmapInfo ().Height);
 
 						double resizeFactor = Math.Min (maxWidth / sourceSize.Width, maxHeight / sourceSize.Height);
 
@@ -41,7 +41,7 @@ namespace IxraTia.Droid
 							var width = (int)(resizeFactor * sourceSize.Width);
 							var height = (int)(resizeFactor * sourceSize.Height);
 
-							using (Bitmap resizedImage = Bitmap.CreateScaledBitmap (image, height, width, true)) {
+							using (Bitmap resizedImage = Bitmap.CreateScaledBitmap (image, width, height, true)) {
 								using (Stream resizedFile = File.Create (targetFile)) {
 
 									if (targetFile.ToLower().EndsWith("png")) {

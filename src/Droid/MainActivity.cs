@@ -28,6 +28,10 @@ namespace IxraTia.Droid
 
         protected override void OnCreate (Bundle bundle)
         {
+            //Forced color icon and tab bar
+            FormsAppCompatActivity.ToolbarResource = Resource.Layout.toolbar;
+            FormsAppCompatActivity.TabLayoutResource = Resource.Layout.tabs;
+
             base.OnCreate (bundle);
             Forms.Init (this, bundle);
 
@@ -40,10 +44,6 @@ namespace IxraTia.Droid
 
             XLabs.Ioc.Resolver.ResetResolver (null);
             XLabs.Ioc.Resolver.SetResolver (container.GetResolver ());
-
-            //Forced color icon and tab bar
-            FormsAppCompatActivity.ToolbarResource = Resource.Layout.toolbar;
-            FormsAppCompatActivity.TabLayoutResource = Resource.Layout.tabs;
 
 			Xamarin.FormsMaps.Init (this, bundle);
 

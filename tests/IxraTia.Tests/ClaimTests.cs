@@ -105,9 +105,11 @@ namespace IxraTia.Tests
 		[Fact]
 		public void StepTwoAsksForTheMissingOrInvalidFieldsThenSavesTheClaimAndShowsItAgain()
 		{
-			using (var host = new AppHost().Registered().Launch())
+			using (var host = new AppHost().Registered())
 			{
-				ToStepTwo(host);
+				// kept from a claim whose third party was switched off again
+				Settings.IsTiersBlesseSettings = true;
+				ToStepTwo(host.Launch());
 				var tiers = host.Views.OfType<Switch>().ElementAt(1);
 				var walk = new (Action Change, string Message)[]
 				{
@@ -126,6 +128,10 @@ namespace IxraTia.Tests
 					host.Tap("<Etape suivante>");
 					host.Answer(Invalid, step.Message, "OK");
 				}
+				var injured = host.Views.OfType<Switch>().Last();
+				Assert.False(injured.IsToggled);
+				injured.IsToggled = true;
+				Assert.True(Settings.IsTiersBlesseSettings);
 				Assert.Equal("XY-321-AB", host.Entry("Immatriculation du véhicule tiers").Text);
 				Assert.DoesNotContain(host.Views, v => v is Picker);
 

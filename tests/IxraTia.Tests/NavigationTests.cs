@@ -75,7 +75,8 @@ namespace IxraTia.Tests
 					host.Tap("> SAMU  (CallPhone)");
 					host.Tap("> POLICE SECOURS  (CallPhone)");
 					host.Tap("> POMPIERS  (CallPhone)");
-					Assert.Equal(new[] { "15", "17", "18" }, dialed.Skip(2));
+					host.Tap("> POMPIERS  (CallPhone)");
+					Assert.Equal(new[] { "15", "17", "18", "18" }, dialed.Skip(2));
 					Back();
 
 					host.On<HomePage>();
@@ -117,6 +118,12 @@ namespace IxraTia.Tests
 					host.Tap("(Irrecuperable)");
 					Assert.False(root.IsPresented);
 					Assert.IsType<ProtectionPage>(host.Page);
+
+					// without the setting, the map is the broker's own page, over https
+					ServicesHelpers.brokerUrl = null;
+					root.IsPresented = true;
+					host.Tap("> Trouver un réparateur agréé");
+					Assert.Equal("https://reparateurs.broker.example/?webview=1", host.Views.OfType<MyHybridWebView>().Single().Uri.ToString());
 				}
 			}
 			finally
