@@ -81,8 +81,3 @@ namespace IxraTia
 		}
 	}
 }
-
-// The namespace DeclarationSecondPage imports: the constants it uses are AppConstants', above.
-namespace IxraTia.Pages.Constants
-{
-}

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using XLabs.Forms.Controls;
-using IxraTia.Pages.Constants;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
