@@ -55,10 +55,10 @@ namespace IxraTia
         private void registerCallbacks()
         {
             this.webView.RemoveAllCallbacks ();
-            this.webView.RegisterCallback("dataCallback", (Action<string>)DataJSCallback);
-            this.webView.RegisterCallback("geoloc", (Action<string>)GeolocJSCallback);
-            this.webView.RegisterCallback("callAgency", (Action<string>)CallAgencyCallback);
-            this.webView.RegisterCallback("openUrl", (Action<string>)OpenUrlCallback);
+            this.webView.RegisterCallback("dataCallback", DataJSCallback);
+            this.webView.RegisterCallback("geoloc", GeolocJSCallback);
+            this.webView.RegisterCallback("callAgency", CallAgencyCallback);
+            this.webView.RegisterCallback("openUrl", OpenUrlCallback);
         }
 
         private void DataJSCallback(string result)

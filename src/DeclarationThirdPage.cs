@@ -249,7 +249,7 @@ namespace IxraTia
 			validerButton.Clicked += OnValidateButtonClicked;
 
 			StackLayout contentLayout = new StackLayout {
-				Padding= (Thickness)0,
+				Padding= 0,
 				VerticalOptions = LayoutOptions.FillAndExpand,
 				Children = {
 					titleLabel,
@@ -373,7 +373,7 @@ namespace IxraTia
 		{
 			if(picturePath1 != null)
 			{
-				Settings.Photo1Settings = picturePath1.ToString();
+				Settings.Photo1Settings = picturePath1;
 			}
 			else
 			{
@@ -382,7 +382,7 @@ namespace IxraTia
 
 			if(picturePath2 != null)
 			{
-				Settings.Photo2Settings = picturePath2.ToString();
+				Settings.Photo2Settings = picturePath2;
 			}
 			else
 			{
@@ -391,7 +391,7 @@ namespace IxraTia
 
 			if(picturePath3 != null)
 			{
-				Settings.Photo3Settings = picturePath3.ToString();
+				Settings.Photo3Settings = picturePath3;
 			}
 			else
 			{
@@ -400,7 +400,7 @@ namespace IxraTia
 
 			if(picturePath4 != null)
 			{
-				Settings.Photo4Settings = picturePath4.ToString();
+				Settings.Photo4Settings = picturePath4;
 			}
 			else
 			{

@@ -17,7 +17,7 @@ namespace IxraTia.Droid
 		{
 			base.OnElementChanged (e);
 
-			var label = (TextView)Control;
+			var label = Control;
 			Typeface font = Typeface.CreateFromAsset(Forms.Context.Assets, "FontAwesome.ttf");
 			label.Typeface = font;
 
