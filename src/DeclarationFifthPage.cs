@@ -31,7 +31,7 @@ namespace IxraTia
 			addInfo (Strings.prem_societe_label, Settings.SocieteSettings);
 			addInfo (Strings.prem_couverture_label, ouiNon (Settings.CouvertSettings));
 			addInfo (Strings.prem_assurance_label, Settings.NumPoliceAssuranceSettings);
-			addInfo (Strings.prem_immatrivulation_label, Settings.ImmatriculationSettings);
+			addInfo (Strings.prem_immatriculation_label, Settings.ImmatriculationSettings);
 
 			stackLayout.Children.Add (new LabelBigStackLayout (Strings.decla_cinq_informations_sinistre_label, AppConstants.FuchiaColor));
 			addInfo (Strings.decla_sec_date_label, Settings.DateSettings);

@@ -17,7 +17,7 @@ namespace IxraTia
 		public LabelRequiredStackLayout impactLabel;
 		private StackLayout impactLayout;
 		private RelativeLayout photosLayout;
-		private EditorStackLayout commenataireEditor;
+		private EditorStackLayout commentaireEditor;
 		private Label backgroundImage1;
 		private Label backgroundImage2;
 		private Label backgroundImage3; 
@@ -236,13 +236,13 @@ namespace IxraTia
 				Constraint.RelativeToParent((parent) => { return 50; })
 			);
 
-			LabelStackLayout commenataireLabel = new LabelStackLayout(Strings.decla_trois_commentaires_label, AppConstants.GreyColor);
-			this.commenataireEditor = new EditorStackLayout();
-			commenataireEditor.VerticalOptions = LayoutOptions.FillAndExpand;
-			this.commenataireEditor.editor.Placeholder = Strings.decla_trois_commentaires_placheholder;
-			StackLayout commenataireStacklayout = new StackLayout { Children = { commenataireEditor }, Padding = AppConstants.CustomPadding };
+			LabelStackLayout commentaireLabel = new LabelStackLayout(Strings.decla_trois_commentaires_label, AppConstants.GreyColor);
+			this.commentaireEditor = new EditorStackLayout();
+			commentaireEditor.VerticalOptions = LayoutOptions.FillAndExpand;
+			this.commentaireEditor.editor.Placeholder = Strings.decla_trois_commentaires_placeholder;
+			StackLayout commentaireStacklayout = new StackLayout { Children = { commentaireEditor }, Padding = AppConstants.CustomPadding };
 
-			commenataireEditor.editor.TextChanged += OnTextChanged;
+			commentaireEditor.editor.TextChanged += OnTextChanged;
 
 			Button validerButton = AppConstants.ValiderButtonLayout(Strings.decla_trois_boutton);
 			validerButton.VerticalOptions = LayoutOptions.EndAndExpand;
@@ -259,8 +259,8 @@ namespace IxraTia
 					impactLayout,
 					topLayout,
 					photosLayout,
-					commenataireLabel,
-					commenataireStacklayout,
+					commentaireLabel,
+					commentaireStacklayout,
 					validerButton
 				}
 			};
@@ -303,7 +303,7 @@ namespace IxraTia
 
 			if(Settings.CommentairesSettings != string.Empty)
 			{
-				commenataireEditor.editor.Text = Settings.CommentairesSettings;
+				commentaireEditor.editor.Text = Settings.CommentairesSettings;
 			}
 
 			if (Settings.CodeTypeVehiculeSettings != string.Empty)
@@ -407,7 +407,7 @@ namespace IxraTia
 				Settings.Photo4Settings =string.Empty;
 			}
 
-			Settings.CommentairesSettings = commenataireEditor.editor.Text;
+			Settings.CommentairesSettings = commentaireEditor.editor.Text;
 		}
 
 		protected string validateForm ()

@@ -54,7 +54,7 @@ namespace IxraTia
 
 			numPoliceAssuranceForm=new FormLayout(Strings.prem_assurance_label,Strings.prem_assurance_placeholder,true,false);
 
-			immatForm=new FormLayout(Strings.prem_immatrivulation_label,Strings.prem_imat_placeholder,true,false);
+			immatForm=new FormLayout(Strings.prem_immatriculation_label,Strings.prem_imat_placeholder,true,false);
 			immatForm.entry.TextChanged += ImmatTextChangedEvent;
 			validerBouton = AppConstants.ValiderButtonLayout (Strings.prem_valider_boutton);
 			validerBouton.Clicked += OnValidateButtonClicked;

@@ -28,11 +28,11 @@ namespace IxraTia
 		}
 
 		public static void showFormKoAlert(ContentPage page, string message) {
-			page.DisplayAlert(Strings.formaulaire_nom_valide_alert, message, Strings.ok);
+			page.DisplayAlert(Strings.formulaire_non_valide_alert, message, Strings.ok);
 		}
 
 		public static void showConnectionKoAlert(ContentPage page, string message) {
-			page.DisplayAlert(Strings.connection_nom_valide_alert, message, Strings.ok);
+			page.DisplayAlert(Strings.connection_non_valide_alert, message, Strings.ok);
 		}
 	}
 }

@@ -4,18 +4,18 @@ namespace IxraTia
 {
     public class MyEditor : Editor
     {
-        public static readonly BindableProperty PlaceholderProprety =
+        public static readonly BindableProperty PlaceholderProperty =
             BindableProperty.Create("Placeholder", typeof(string), typeof(MyEditor), string.Empty);
 
         public string Placeholder
         {
             get
             {
-                return (string)GetValue(PlaceholderProprety);
+                return (string)GetValue(PlaceholderProperty);
             }
             set
             {
-                SetValue(PlaceholderProprety, value);
+                SetValue(PlaceholderProperty, value);
             }
         }
 

@@ -12,8 +12,8 @@ namespace IxraTia
 		public static readonly string champs_vide_ou = " ou le champs ";
 		public static readonly string champs_vides_titre = "Erreur de saisie";
 		public static readonly string champs_vides_desc = "Veuillez remplir tous les champs obligatoires";
-		public static readonly string formaulaire_nom_valide_alert = "Le formulaire n'est pas valide";
-		public static readonly string connection_nom_valide_alert = "La connexion au serveur a échoué";
+		public static readonly string formulaire_non_valide_alert = "Le formulaire n'est pas valide";
+		public static readonly string connection_non_valide_alert = "La connexion au serveur a échoué";
 
 		public static readonly string prem_title = "Première Connexion";
 		public static readonly string prem_subtitle = "Mes informations";
@@ -25,7 +25,7 @@ namespace IxraTia
 		public static readonly string prem_couverture_label = "Véhicule utilisé couvert par une police mission";
 		public static readonly string prem_assurance_label = "Numéro de police d'assurance";
 		public static readonly string prem_assurance_placeholder = "Ex : 0123456AB";
-		public static readonly string prem_immatrivulation_label = "Immatriculation du véhicule";
+		public static readonly string prem_immatriculation_label = "Immatriculation du véhicule";
 		public static readonly string prem_imat_placeholder = "Ex : AB-13-CD";
 		public static readonly string prem_valider_boutton = "Valider mon inscription";
 		public static readonly string prem_popup_no_email_titre = "Adresse email non saisie";
@@ -103,7 +103,7 @@ namespace IxraTia
 		public static readonly string decla_trois_impact_bouton_suite = "POINTS D'IMPACT";
 		public static readonly string decla_trois_photos_label = "Photos du sinistre";
 		public static readonly string decla_trois_commentaires_label = "Commentaires";
-		public static readonly string decla_trois_commentaires_placheholder = "Vous pouvez saisir ici des commentaires complémentaires...";
+		public static readonly string decla_trois_commentaires_placeholder = "Vous pouvez saisir ici des commentaires complémentaires...";
 		public static readonly string decla_trois_boutton = "Etape suivante";
 		public static readonly string decla_trois_photos_popup_titre = "Photos du sinistre";
 		public static readonly string decla_trois_photos_popup_descr = "Vous pouvez renseigner jusqu'à 4 photos. Attention au droit à l'image, ne pas prendre de photos des personnes.";
