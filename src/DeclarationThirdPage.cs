@@ -433,24 +433,24 @@ namespace IxraTia
 		}
 		async void OnPhotoClicked(int i)
 		{
-			string resp = null;
+			string picturePath = null;
 			Label image = new Label ();
 			switch (i)
 			{
 				case 1:
-					resp = picturePath1;
+					picturePath = picturePath1;
 					image = backgroundImage1;
 					break;
 				case 2:
-					resp = picturePath2;
+					picturePath = picturePath2;
 					image = backgroundImage2;
 					break;
 				case 3:
-					resp = picturePath3;
+					picturePath = picturePath3;
 					image = backgroundImage3;
 					break;
 				case 4:
-					resp = picturePath4;
+					picturePath = picturePath4;
 					image = backgroundImage4;
 					break;
 				default:
@@ -458,7 +458,7 @@ namespace IxraTia
 					break;
 			}
 
-			if (resp != null)
+			if (picturePath != null)
 			{
 				switch (i)
 				{
